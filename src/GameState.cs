@@ -1,0 +1,7 @@
+public enum GameState {
+
+	GameReady,
+	GameRunning,
+	GamePaused,
+	GameOver
+}

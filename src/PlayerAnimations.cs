@@ -1,0 +1,11 @@
+public enum PlayerAnimations {
+
+	Run,
+	Roll,
+	Jump,
+	DeadOne,
+	DeadTwo,
+	LeftStep,
+	RightStep,
+	None
+}

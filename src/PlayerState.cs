@@ -1,0 +1,9 @@
+public enum PlayerState {
+
+	Ordinary,
+	Magnetron,
+	Invincible,
+	Sprinter,
+	CoinDoubler,
+	DoubleScorer
+}

@@ -1,0 +1,7 @@
+public enum SwipeDirection {
+	RIGHT,
+	LEFT,
+	UP,
+	DOWN,
+	NO_SWIPE
+}
