@@ -53,8 +53,8 @@ public class MainScript : MonoBehaviour {
 		if(gameState == GameState.GameOver && gameOver == false) {
 			timeCounter = 0;
 			clickManager.CallingGameOver();
-			scoreLabel.text = scoreManager.coins.ToString();
-			coinLabel.text  = scoreManager.distance.ToString();
+			scoreLabel.text = scoreManager.distance.ToString();
+			coinLabel.text  = scoreManager.coins.ToString();
 			scoreManager.SaveCoins(scoreManager.coins);
 			scoreManager.SaveScores(scoreManager.distance);
 			gameOver = true;

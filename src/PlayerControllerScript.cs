@@ -356,11 +356,13 @@ public class PlayerControllerScript : MonoBehaviour
 		if (_collider.gameObject.tag == "Coins")
 		{
 			audioMngr.CollectCoinSound();
+			scoreManager.CoinsCollected(1);
 		}
 		if (_collider.gameObject.tag == "CoinPat")
 		{
 			_collider.gameObject.active = false;
 			audioMngr.CollectCoinSound();
+			scoreManager.CoinsCollected(1);
 		}
 		
 		if(_collider.gameObject.tag == "JumpObs")

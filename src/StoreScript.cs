@@ -121,7 +121,7 @@ public class StoreScript : MonoBehaviour {
 		BoostProgressSliderUpdate();
 		ShowRequiredCoinsForBoost();
 		ShowTotalCoins();
-
+		sendFlurrydata(TAGPOWERUP);
 	}
 	
 	
@@ -207,6 +207,7 @@ public class StoreScript : MonoBehaviour {
 			Application.OpenURL("https://www.facebook.com/examplestudio");
 			DulFacebookBtn.spriteName = "like_grayscale";
 			PlayerPrefs.SetInt("FacebookButton",1);
+			sendFlurrydata(TAGPOWERUP);
 		}
 	}
 
