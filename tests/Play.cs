@@ -42,8 +42,8 @@ public abstract class Play : IDisposable
 	protected static GameObject Obj(string path)
 	{
 		string[] names = path.Split(new[] { '/' }, 2);
-		Transform root = Engine.objects.First(o => o.name == names[0]).transform;
-		return (names.Length == 1 ? root : root.Find(names[1])).gameObject;
+		return Engine.objects.Where(o => o.name == names[0])
+			.Select(o => names.Length == 1 ? o.transform : o.transform.Find(names[1])).Last(t => t != null).gameObject;
 	}
 
 	protected static bool Shown(string path) { return Obj(path).active; }
@@ -53,5 +53,9 @@ public abstract class Play : IDisposable
 	protected static Vector3 At(string path) { return Obj(path).transform.localPosition; }
 	protected static MainScript Main { get { return Obj("GameManager").GetComponent<MainScript>(); } }
 	protected static ScoreManager Score { get { return Obj("GameManager").GetComponent<ScoreManager>(); } }
-	protected static bool Playing(string clip) { return Obj("Player/Panda").animation.IsPlaying(clip); }
+	protected static string Animating(string path)
+	{
+		Animation animation = Obj(path).animation;
+		return animation.Cast<AnimationState>().Select(s => s.name).FirstOrDefault(animation.IsPlaying);
+	}
 }
