@@ -15,7 +15,11 @@ public static class Game
 	{
 		Launch("splash");
 		string line;
-		while (!Engine.quit && (line = Console.ReadLine()) != null) Do(line);
+		while (!Engine.quit && (line = Console.ReadLine()) != null)
+		{
+			// As the engine does, an error is logged and the game goes on.
+			try { Do(line); } catch (Exception e) { Console.WriteLine("[error] " + (e.InnerException ?? e).Message); }
+		}
 	}
 
 	/// <summary>Starts the program afresh at a scene; PlayerPrefs stay.</summary>
@@ -33,7 +37,6 @@ public static class Game
 		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		string what = words.Length > 1 ? words[1] : null;
-		GameObject player = GameObject.Find("Player");
 		switch (words[0])
 		{
 			case "wait":
@@ -62,6 +65,7 @@ public static class Game
 				break;
 			case "hit":
 			case "enter":
+				GameObject player = Find("Player");
 				if (player != null) player.GetComponent<CharacterController>().touching.Add(Collider(what, words.Length > 2 ? words[2] : what, words[0] == "enter"));
 				break;
 			case "background":
