@@ -198,7 +198,9 @@ public static class Scenes
 		GameObject named = Engine.objects.FirstOrDefault(o => o.name == name);
 		if (type == typeof(GameObject)) return named;
 		if (!typeof(Component).IsAssignableFrom(type)) return null;
+		Component own = named != null ? named.GetComponent(type) : null;
+		if (own != null) return own;
 		Component[] all = Engine.objects.Select(o => o.GetComponent(type)).Where(c => c != null).ToArray();
-		return named != null && named.GetComponent(type) != null ? named.GetComponent(type) : all.Length == 1 ? all[0] : null;
+		return all.Length == 1 ? all[0] : null;
 	}
 }
