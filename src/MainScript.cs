@@ -73,6 +73,7 @@ public class MainScript : MonoBehaviour {
 		}
 		playerState = PlayerState.Ordinary; 
 		powerValue = 0;
+		CancelInvoke("DecreaseValueOne");
 		clickManager.invisibleProgressPowerImage();
 	}
 	
@@ -83,6 +84,7 @@ public class MainScript : MonoBehaviour {
 		}
 		playerStateTwo = PlayerState.Ordinary; 
 		powerValueTwo = 0;
+		CancelInvoke("DecreaseValueTwo");
 		clickManager.invisibleSecondProgressPowerImage();
 	}
 
@@ -95,10 +97,14 @@ public class MainScript : MonoBehaviour {
 		if(playerState == powerUpState)
 		{
 			powerValue = 180;	
+			CancelInvoke("ResetToOriginal");
+			Invoke("ResetToOriginal", PowerUpTime(powerUpState));
 		}
 		else if(playerStateTwo == powerUpState)
 		{
 			powerValueTwo = 180;
+			CancelInvoke("ResetToOriginalSecond");
+			Invoke("ResetToOriginalSecond", PowerUpTime(powerUpState));
 		}
 		if (playerState == PlayerState.Ordinary && playerStateTwo != powerUpState)
 		{
@@ -109,6 +115,17 @@ public class MainScript : MonoBehaviour {
 		{
 			playerStateTwo = powerUpState;
 			ChangeStateTwo();
+		}
+	}
+
+	/* Seconds a power-up lasts at its bought level */
+	private float PowerUpTime(PlayerState state) {
+		switch(state) {
+		case PlayerState.Magnetron: return 7 + _store.GetMagnetTimeLevel() * 3;
+		case PlayerState.Invincible: return 7 + _store.GetShieldTimeLevel() * 3;
+		case PlayerState.Sprinter: return 7 + _store.GetSprintTimeLevel() * 3;
+		case PlayerState.CoinDoubler: return 7 + _store.GetCoinDoubleTimeLevel() * 3;
+		default: return 7 + _store.GetScoreMultiplierTimeLevel() * 3;
 		}
 	}
 

@@ -154,7 +154,10 @@ public class PlayerControllerScript : MonoBehaviour
 	{
 		yield return new WaitForSeconds(waitTime);
 
-		playerAnimation = PlayerAnimations.None;
+		if (playerAnimation != PlayerAnimations.Jump)
+		{
+			playerAnimation = PlayerAnimations.None;
+		}
 	}
 
 	private void MovementBySwipe()
@@ -411,8 +414,11 @@ public class PlayerControllerScript : MonoBehaviour
 
 	private void InitializeAnimationSpeeds()
 	{
-		_character.animation[_animationClip[jumpAnimIdx].name].speed = jumpAnimSpeed;
-		_character.animation[_animationClip[jumpAnimIdx].name].wrapMode = WrapMode.ClampForever;
+		for (int jump = 2; jump < 5; jump++)
+		{
+			_character.animation[_animationClip[jump].name].speed = jumpAnimSpeed;
+			_character.animation[_animationClip[jump].name].wrapMode = WrapMode.ClampForever;
+		}
 
 		_character.animation[_animationClip[1].name].speed = rollAnimSpeed;
 		_character.animation[_animationClip[1].name].wrapMode = WrapMode.ClampForever;

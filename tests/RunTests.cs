@@ -145,6 +145,13 @@ public class RunTests : Play
 		Run("wait 3");
 		Assert.False(Shown("_progressbar"));
 		Assert.False(Shown("Mag"));
+
+		// The same power-up met again runs its full time anew; the next one met as it ends
+		// counts down alone.
+		Run("enter Sprinter", "wait 3.5", "enter Sprinter", "wait 6");
+		Assert.Equal(PlayerState.Sprinter, Main.playerState);
+		Run("wait 1.1", "enter Magnet", "wait 6");
+		Assert.True(Shown("_progressbar"));
 	}
 
 	[Fact]
