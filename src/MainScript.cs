@@ -58,8 +58,7 @@ public class MainScript : MonoBehaviour {
 			scoreManager.SaveCoins(scoreManager.coins);
 			scoreManager.SaveScores(scoreManager.distance);
 			gameOver = true;
-			int currentScore = scoreManager.distance;
-			SendScoreEventFlurry(currentScore);
+			SendScoreEventFlurry(scoreManager.distance);
 			
 		}
 	}
@@ -136,7 +135,7 @@ public class MainScript : MonoBehaviour {
 				powerValue = 180; // in accordance with the max given
 				Invoke("DecreaseValueOne", 1.0f);
 				clickManager.showProgressPowerImage("magnet");
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 			
 			if(playerState == PlayerState.Invincible){
@@ -144,7 +143,7 @@ public class MainScript : MonoBehaviour {
 				powerValue = 180; // in accordance with the max given
 				Invoke("DecreaseValueOne", 1.0f);
 				clickManager.showProgressPowerImage("shield");
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 
 			if(playerState == PlayerState.Sprinter){
@@ -153,7 +152,7 @@ public class MainScript : MonoBehaviour {
 				tempSpeed1 = playerSpeed;
 				Invoke("DecreaseValueOne", 1.0f);
 				clickManager.showProgressPowerImage("boost");
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 			
 
@@ -162,7 +161,7 @@ public class MainScript : MonoBehaviour {
 				powerValue = 180; // in accordance with the max given
 				Invoke("DecreaseValueOne", 1.0f);
 				clickManager.showProgressPowerImage("coin_doubler");
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 			
 			if(playerState == PlayerState.DoubleScorer){
@@ -170,7 +169,7 @@ public class MainScript : MonoBehaviour {
 				powerValue = 180; // in accordance with the max given
 				Invoke("DecreaseValueOne", 1.0f);
 				clickManager.showProgressPowerImage("multiplier");
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 			
 		}	
@@ -181,27 +180,27 @@ public class MainScript : MonoBehaviour {
 
 			if(playerState == PlayerState.Invincible){
 				powerValue = powerValue - (180/(7 + _store.GetShieldTimeLevel() * 3));
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 			
 			if(playerState == PlayerState.Magnetron){
 				powerValue = powerValue - (180/(7 + _store.GetMagnetTimeLevel() * 3));
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 
 			if(playerState == PlayerState.CoinDoubler){
 				powerValue = powerValue - (180/(7 + _store.GetCoinDoubleTimeLevel() * 3));	
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 
 			if(playerState == PlayerState.DoubleScorer){
 				powerValue = powerValue - (180/(7 + _store.GetScoreMultiplierTimeLevel() * 3));
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 
 			if(playerState == PlayerState.Sprinter){
 				powerValue = powerValue - (180/(7 + _store.GetSprintTimeLevel() * 3));
-				clickManager.progressSliderUpdate((float)powerValue/180.0f);
+				clickManager.progressSliderUpdate(powerValue/180.0f);
 			}
 			
 			Invoke("DecreaseValueOne", 1.0f);
@@ -219,7 +218,7 @@ public class MainScript : MonoBehaviour {
 				powerValueTwo = 180; // in accordance with the max given
 				Invoke("DecreaseValueTwo", 1.0f);
 				clickManager.showSecondProgressPowerImage("magnet");
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 			
 			if(playerStateTwo == PlayerState.Invincible){
@@ -227,7 +226,7 @@ public class MainScript : MonoBehaviour {
 				powerValueTwo = 180; // in accordance with the max given
 				Invoke("DecreaseValueTwo", 1.0f);
 				clickManager.showSecondProgressPowerImage("shield");
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 
 			if(playerStateTwo == PlayerState.Sprinter){
@@ -236,7 +235,7 @@ public class MainScript : MonoBehaviour {
 				tempSpeed2 = playerSpeed;
 				Invoke("DecreaseValueTwo", 1.0f);
 				clickManager.showSecondProgressPowerImage("boost");
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 			
 			if(playerStateTwo == PlayerState.CoinDoubler){
@@ -244,7 +243,7 @@ public class MainScript : MonoBehaviour {
 				powerValueTwo = 180; // in accordance with the max given
 				Invoke("DecreaseValueTwo", 1.0f);
 				clickManager.showSecondProgressPowerImage("coin_doubler");
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 			
 			if(playerStateTwo == PlayerState.DoubleScorer){
@@ -252,7 +251,7 @@ public class MainScript : MonoBehaviour {
 				powerValueTwo = 180; // in accordance with the max given
 				Invoke("DecreaseValueTwo", 1.0f);
 				clickManager.showSecondProgressPowerImage("multiplier");
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 		}
 	}
@@ -262,27 +261,27 @@ public class MainScript : MonoBehaviour {
 			
 			if(playerStateTwo == PlayerState.Invincible){
 				powerValueTwo = powerValueTwo - (180/(7 + _store.GetShieldTimeLevel() * 3));
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 			
 			if(playerStateTwo == PlayerState.Magnetron){
 				powerValueTwo = powerValueTwo - (180/(7 + _store.GetMagnetTimeLevel() * 3));
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 			
 			if(playerStateTwo == PlayerState.CoinDoubler){
 				powerValueTwo = powerValueTwo - (180/(7 + _store.GetCoinDoubleTimeLevel() * 3));	
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 			
 			if(playerStateTwo == PlayerState.DoubleScorer){
 				powerValueTwo = powerValueTwo - (180/(7 + _store.GetScoreMultiplierTimeLevel() * 3));
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 
 			if(playerStateTwo == PlayerState.Sprinter){
 				powerValueTwo = powerValueTwo - (180/(7 + _store.GetSprintTimeLevel() * 3));
-				clickManager.secondProgressSliderUpdate((float)powerValueTwo/180.0f);
+				clickManager.secondProgressSliderUpdate(powerValueTwo/180.0f);
 			}
 			
 			Invoke("DecreaseValueTwo", 1.0f);
