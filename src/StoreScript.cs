@@ -107,9 +107,7 @@ public class StoreScript : MonoBehaviour {
 	}	
 	public void ShowRequiredCoinsForBoost()
 	{
-		int sprintTimeLevel = purchaseValue.GetSprintTimeLevel();
-		int reqcoins = CoinsRequired(sprintTimeLevel);
-		BoostScoreLabel.text = reqcoins.ToString();
+		BoostScoreLabel.text = CoinsRequired(purchaseValue.GetSprintTimeLevel()).ToString();
 	}
 
 	public void DeductCoinsForBoost()
@@ -144,9 +142,7 @@ public class StoreScript : MonoBehaviour {
 
 	public void ShowRequiredCoinsForCoindoubler()
 	{
-		int coindTimeLevel = purchaseValue.GetCoinDoubleTimeLevel();
-		int reqcoins = CoinsRequired(coindTimeLevel);
-		CoinDoublerScoreLabel.text = reqcoins.ToString();
+		CoinDoublerScoreLabel.text = CoinsRequired(purchaseValue.GetCoinDoubleTimeLevel()).ToString();
 	}
 
 	public void DeductCoinsForCoindoubler()
@@ -161,9 +157,7 @@ public class StoreScript : MonoBehaviour {
 
 	public void ShowRequiredCoinsForMagnet()
 	{
-		int magnetTimeLevel = purchaseValue.GetMagnetTimeLevel();
-		int reqcoins = CoinsRequired(magnetTimeLevel);
-		MagnetScoreLabel.text = reqcoins.ToString();
+		MagnetScoreLabel.text = CoinsRequired(purchaseValue.GetMagnetTimeLevel()).ToString();
 	}
 
 	public void DeductCoinsForMagnet()
@@ -178,9 +172,7 @@ public class StoreScript : MonoBehaviour {
 
 	public void ShowRequiredCoinsForMultiplyer()
 	{
-		int multiplyerTimeLevel = purchaseValue.GetScoreMultiplierTimeLevel();
-		int reqcoins = CoinsRequired(multiplyerTimeLevel);
-		MultiplyerScoreLabel.text = reqcoins.ToString();
+		MultiplyerScoreLabel.text = CoinsRequired(purchaseValue.GetScoreMultiplierTimeLevel()).ToString();
 	}
 
 	public void DeductCoinsForMultiplyer()
@@ -214,9 +206,7 @@ public class StoreScript : MonoBehaviour {
 
 	public void ShowRequiredCoinsForShield()
 	{
-		int shieldTimeLevel = purchaseValue.GetShieldTimeLevel();
-		int reqcoins = CoinsRequired(shieldTimeLevel);
-		ShieldScoreLabel.text = reqcoins.ToString();
+		ShieldScoreLabel.text = CoinsRequired(purchaseValue.GetShieldTimeLevel()).ToString();
 	}
 	
 	public void DeductCoinsForShield()
@@ -231,8 +221,7 @@ public class StoreScript : MonoBehaviour {
 	
 	public void ShowTotalCoins()
 	{
-		int coins= scoreScript.GetCoins();
-		TotalUserCoins.text = coins.ToString();
+		TotalUserCoins.text = scoreScript.GetCoins().ToString();
 	}
 	
 	/// <summary>
