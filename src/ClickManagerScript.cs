@@ -41,7 +41,7 @@ public class ClickManagerScript : MonoBehaviour
 	              secondSlider;
     private UILabel DailyTokenLabel;
 	public NerdFlurry mNerdFlurry;
-	private bool shareButtonBool =false;
+	private bool settingsOpen =false;
 	
 	public static AndroidJavaClass mShareContext;
 	private string FLURRY_API_KEY = "YOUR_FLURRY_API_KEY";
@@ -215,16 +215,16 @@ public class ClickManagerScript : MonoBehaviour
 	/// </summary>
 	public void settinsclick()
 	{
-		// Toggles the grids between two heights; shareButtonBool records which one they are
+		// Toggles the grids between two heights; settingsOpen records which one they are
 		// tweening to.
-		if (shareButtonBool == false) {
+		if (settingsOpen == false) {
 			TweenPosition.Begin (bgGrid.gameObject, 0.5f, new Vector3 (0f, 21.81496f, 0f));
 			TweenPosition.Begin (grid.gameObject, 0.5f, new Vector3 (0f, 21.81496f, 0f));
-			shareButtonBool = true;
+			settingsOpen = true;
 		} else {
 			TweenPosition.Begin (bgGrid.gameObject, 0.5f, new Vector3 (0f, -137.095f, 0f));
 			TweenPosition.Begin (grid.gameObject, 0.5f, new Vector3 (0f, -137.095f, 0f));
-			shareButtonBool = false;
+			settingsOpen = false;
 		}
 	}
 	/// <summary>

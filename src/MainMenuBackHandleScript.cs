@@ -25,7 +25,7 @@ public class MainMenuBackHandleScript : MonoBehaviour {
 	}
 	void OnEnable () {
 		// Back is ignored for the first second after the menu appears.
-		StartCoroutine ("WaitAndPrint");
+		StartCoroutine ("WaitAndAllowBack");
 	}
 
 	/// <summary>
@@ -35,7 +35,7 @@ public class MainMenuBackHandleScript : MonoBehaviour {
 		backValue = false;
 	}
 
-	private IEnumerator WaitAndPrint() {
+	private IEnumerator WaitAndAllowBack() {
 		yield return new WaitForSeconds(1.0F);
 		backValue=true;
 	}
